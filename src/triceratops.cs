@@ -24,8 +24,9 @@ public class triceratops : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// DistBull is not set here, so it starts at 0 and the first Update with no bullet found
-		// can trigger the reaction before devalue runs.
+		// 100 exceeds the 10-unit reaction threshold, so no bullet reaction before measurement.
+		DistBull = 100;
+
 		if(!gui_script.stopescene)
 			InvokeRepeating ("devalue", 0, 0.02f);
 	}
