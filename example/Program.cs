@@ -31,7 +31,7 @@ var beasts = new MonoBehaviour[] {
 	Scenes.Beast<spinosaurus>(player, 40, 150),
 	Scenes.Beast<stegosaurus>(player, 20, 60),
 	Scenes.Beast<triceratops>(player, -20, 90),
-	Scenes.Beast<dianasor_script>(player, 0, 70),
+	Scenes.Beast<dianasor_script>(player, 0, 27),
 };
 var flyer = Scenes.Flyer();
 

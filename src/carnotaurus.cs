@@ -40,7 +40,7 @@ public class carnotaurus : MonoBehaviour {
 			transform.position=Vector3.MoveTowards(transform.position,movingpos,Time.deltaTime*15);
 		}
 
-		if(!gui_script.stopescene){
+		if(!gui_script.stopescene && count<10){
 			Distanc=(int)Vector3.Distance(Target.position,transform.position);
 			// Within 100 units the walk clip plays each frame; Attack below can override it in the
 			// same frame.

@@ -30,8 +30,8 @@ public class dianasor_script : MonoBehaviour {
 
 	public virtual void  Update (){	
 		print ("DEad"+dead);
-		// Schedules Walk_To_Player every frame while dead is set. Each run adds another repeating
-		// Running, so the approach speeds up the longer dead stays true.
+		// Schedules Walk_To_Player every frame while dead is set. Each run replaces the repeating
+		// Running, so the approach keeps one speed.
 		if(dead){
 			print ("IN DEad"+dead);
 			transform.LookAt(Target);
@@ -40,7 +40,7 @@ public class dianasor_script : MonoBehaviour {
 			Invoke("Walk_To_Player",0.2f);
 		}
 
-		if(!gui_script.stopescene){
+		if(!gui_script.stopescene && count<5){
 			Distanc=(int)Vector3.Distance(Target.position,transform.position);
 
 			Attack();
@@ -96,6 +96,7 @@ public class dianasor_script : MonoBehaviour {
 			print (" IN FUNCTION WTP"+dead);
 			transform.LookAt(Target);	
 			GetComponent<Animation>().Play("fly",PlayMode.StopSameLayer);
+			CancelInvoke("Running");
 			InvokeRepeating ("Running" ,0,0.03f);
 		}
 	}

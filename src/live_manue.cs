@@ -110,12 +110,12 @@ public class live_manue : MonoBehaviour {
 		// Each Escape closes the innermost open view: help, then levels, then the quit dialog.
 		// Otherwise it opens the quit dialog.
 		if ((Input.GetKeyDown( KeyCode.Escape)) && helpdialog == true){
-			helpdialog=false;
+			HelpBack();
 		}else if ((Input.GetKeyDown( KeyCode.Escape)) && levelshow == true){
-			levelshow=false;
+			LevelBack();
 		}else if ((Input.GetKeyDown( KeyCode.Escape)) && Isdialog == true){
 			
-			Isdialog=false;
+			NoQuite();
 			
 		}else if (Input.GetKeyDown( KeyCode.Escape)){
 			Isdialog=true;

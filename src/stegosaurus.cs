@@ -47,7 +47,7 @@ public class stegosaurus : MonoBehaviour {
 		print ("dead..............");
 		}
 
-	if(!gui_script.stopescene)
+	if(!gui_script.stopescene && count < 10)
 	{
 		Distanc = (int)Vector3.Distance(Target.position,transform.position);
 	

@@ -136,7 +136,8 @@ namespace UnityEngine {
 			}
 			foreach (var b in Live())
 				Call(b, "Update");
-			foreach (var p in pending.ToList())
+			// As in Unity, due calls run in the order of their due times.
+			foreach (var p in pending.OrderBy(p => p.due).ToList())
 				while (!p.done && p.due <= Time.time && p.frame < Time.frameCount && p.owner){
 					if (p.routine != null){
 						Step(p);

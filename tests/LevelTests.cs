@@ -16,14 +16,14 @@ public class LevelTests : SceneTest {
 	}
 
 	[Theory]
-	[InlineData(typeof(carnotaurus), "walk", "bite", 10, 4)]
-	[InlineData(typeof(spinosaurus), null, "bite", 10, 2)]
-	[InlineData(typeof(stegosaurus), null, "swing", 10, 4)]
-	[InlineData(typeof(triceratops), null, "attack", 10, 4)]
-	// The flying beast's Walk_To_Player, due every frame, plays fly over its swing1.
-	[InlineData(typeof(dianasor_script), "fly", "fly", 5, 3)]
-	public void A_hit_beast_closes_on_the_player_bites_and_dies_to_its_last_bullet (Type type, string idle, string attack, int hits, float removal){
-		var beast = Beast(type, player, 60);
+	[InlineData(typeof(carnotaurus), "walk", "bite", 10, 4, 60)]
+	[InlineData(typeof(spinosaurus), null, "bite", 10, 2, 60)]
+	[InlineData(typeof(stegosaurus), null, "swing", 10, 4, 60)]
+	[InlineData(typeof(triceratops), null, "attack", 10, 4, 60)]
+	// The flying beast's Walk_To_Player, due every frame, plays fly over its swing1; it flies slowly.
+	[InlineData(typeof(dianasor_script), "fly", "fly", 5, 3, 26)]
+	public void A_hit_beast_closes_on_the_player_bites_and_dies_to_its_last_bullet (Type type, string idle, string attack, int hits, float removal, float z){
+		var beast = Beast(type, player, z);
 		dynamic script = beast;
 		Engine.Run(0.5f);
 		Assert.Equal(idle, Clip(beast));
@@ -41,7 +41,11 @@ public class LevelTests : SceneTest {
 		beast.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = bullet });
 		Assert.Equal("die", Clip(beast));
 		Assert.Equal(1, gui_script.currentscore);
+		var health = gui_script.HEALTH;
 		Engine.Run(removal - 0.1f);
+		// Dying at the player, it bites no more and plays die until removed.
+		Assert.Equal(health, gui_script.HEALTH);
+		Assert.Equal("die", Clip(beast));
 		Assert.True(beast);
 		Engine.Run(0.2f);
 		Assert.False(beast);
@@ -154,7 +158,15 @@ public class LevelTests : SceneTest {
 		Engine.Run(0.16f);
 		Assert.Equal("flyBegin", Clip(beast));
 		Engine.Run(1);
-		Assert.True(beast.transform.position.z < 59);
+		var z = beast.transform.position.z;
+		Engine.Run(1);
+		var speed = z - beast.transform.position.z;
+		Engine.Run(4);
+		z = beast.transform.position.z;
+		Engine.Run(1);
+		// At one speed: its repeated Walk_To_Player does not pile up movement.
+		Assert.True(speed > 0);
+		Assert.Equal(speed, z - beast.transform.position.z, 3);
 	}
 
 	[Fact]

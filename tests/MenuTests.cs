@@ -32,18 +32,24 @@ public class MenuTests : SceneTest {
 	[Fact]
 	public void Escape_closes_help_then_the_map_then_the_dialog_else_opens_it (){
 		Engine.Run();
-		menu.PlayGame();
 		menu.Helps();
 		Escape();
 		Assert.False(menu.helpdialog);
-		Assert.True(menu.levelshow);
+		Assert.False(menu.HelpBackground.activeSelf);
+		Assert.True(menu.MainMenuePanel.activeSelf);
+		menu.PlayGame();
+		Engine.Run();
 		Escape();
 		Assert.False(menu.levelshow);
+		Assert.False(menu.LevelTitleBg.activeSelf);
+		Assert.True(menu.MainMenuePanel.activeSelf);
 		Assert.False(menu.Isdialog);
 		Escape();
 		Assert.True(menu.Isdialog);
+		Assert.True(menu.QuitePanel.activeSelf);
 		Escape();
 		Assert.False(menu.Isdialog);
+		Assert.False(menu.QuitePanel.activeSelf);
 	}
 
 	[Fact]
