@@ -32,13 +32,12 @@ public class MenuTests : SceneTest {
 	[Fact]
 	public void Escape_closes_help_then_the_map_then_the_dialog_else_opens_it (){
 		Engine.Run();
+		menu.PlayGame();
 		menu.Helps();
 		Escape();
 		Assert.False(menu.helpdialog);
 		Assert.False(menu.HelpBackground.activeSelf);
-		Assert.True(menu.MainMenuePanel.activeSelf);
-		menu.PlayGame();
-		Engine.Run();
+		Assert.True(menu.levelshow);
 		Escape();
 		Assert.False(menu.levelshow);
 		Assert.False(menu.LevelTitleBg.activeSelf);
