@@ -216,8 +216,7 @@ public class carnotaurus : MonoBehaviour {
 	/// set it is stopped straight after being started.
 	/// </summary>
 	public virtual void  audioplay (){
-		var sound=true;
-		if(!gui_script.stopescene && main_menu.soundbool==sound){
+		if(!gui_script.stopescene && main_menu.soundbool){
 			if(adelay==0)
                 adelay=Time.time;
             if((adelay + 1) <= Time.time)

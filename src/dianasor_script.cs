@@ -187,9 +187,7 @@ public class dianasor_script : MonoBehaviour {
 
 	public virtual void  audioplay (){
 
-		var sound=true;
-
-		if(!gui_script.stopescene && main_menu.soundbool==sound){
+		if(!gui_script.stopescene && main_menu.soundbool){
 			if(adelay==0)
                 adelay=Time.time;
             if((adelay + 1) <= Time.time)

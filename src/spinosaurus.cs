@@ -259,9 +259,7 @@ public class spinosaurus : MonoBehaviour {
 
 	void audioplay()
 	{
-	bool flag = true;
-
-	if(!gui_script.stopescene && main_menu.soundbool == flag)
+	if(!gui_script.stopescene && main_menu.soundbool)
 	{
 		if(adelay == 0)
 		{

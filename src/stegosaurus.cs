@@ -243,9 +243,7 @@ public class stegosaurus : MonoBehaviour {
 
 	void audioplay()
 	{
-	bool flag = true;
-
-	if(!gui_script.stopescene && main_menu.soundbool == flag)
+	if(!gui_script.stopescene && main_menu.soundbool)
 	{
 		if(adelay == 0)
 		{
