@@ -248,7 +248,7 @@ public class spinosaurus : MonoBehaviour {
 		{
 			delay = Time.time ;
 		}
-		if(delay + (float)0.2 <= Time.time )
+		if(delay + 0.2f <= Time.time )
 		{
 			// 5 health per 0.2 s of contact, about 25 per second.
 			gui_script.HEALTH -= 5;

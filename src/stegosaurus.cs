@@ -233,7 +233,7 @@ public class stegosaurus : MonoBehaviour {
 			delay = Time.time ;
 		}
 		// Damage limited to 5 health every 0.2 s regardless of frame rate.
-		if(delay + (float)0.2 <= Time.time )
+		if(delay + 0.2f <= Time.time )
 		{
 			gui_script.HEALTH -= 5;
 			delay = Time.time ;

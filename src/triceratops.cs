@@ -226,7 +226,7 @@ public class triceratops : MonoBehaviour {
 			delay = Time.time ;
 		}
 		// With delay at 0 the first contact only arms the timer, so damage lags 0.2 s.
-		if(delay + (float)0.2 <= Time.time )
+		if(delay + 0.2f <= Time.time )
 		{
 			gui_script.HEALTH -= 5;
 			delay = Time.time ;
