@@ -99,7 +99,7 @@ public class spinosaurus : MonoBehaviour {
 			// Each hit also disables the movment component and hides head before the count checks.
 			OppositeFlag = false;
 
-			((movment)gameObject.GetComponent("movment")).enabled = false;
+			GetComponent<movment>().enabled = false;
 			head.SetActive(false);
 			count ++;
 			Destroy(collision.gameObject);

@@ -48,8 +48,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> (){ return components.OfType<T>().FirstOrDefault(); }
 
-		public Component GetComponent (string type){ return components.Find(c => c.GetType().Name == type); }
-
 		public static GameObject Find (string name){ return all.Find(g => g.activeSelf && g.name == name); }
 
 		public static GameObject FindGameObjectWithTag (string tag){ return all.Find(g => g.activeSelf && g.tag == tag); }
