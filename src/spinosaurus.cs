@@ -192,7 +192,7 @@ public class spinosaurus : MonoBehaviour {
 		bullet = GameObject.FindGameObjectWithTag("Bullet");
 
 		// Attack range is dist; with dist left at 0 no integer distance is below it.
-		if(!(Distanc >= dist))
+		if(Distanc < dist)
 				{
 					// Cancelled a few lines later in the same call, so the run clip has no chance
 					// to replace bite.
