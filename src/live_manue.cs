@@ -240,7 +240,7 @@ public class live_manue : MonoBehaviour {
 		// Example: 240 on a 1080-high screen gives 50 percent, so 540. Truncated to int.
 		float percentage =value*100/ 480;
 		
-		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.height* percentage/ 100);
+		return (int)(Screen.height* percentage/ 100);
 
 
 	}
@@ -249,7 +249,7 @@ public class live_manue : MonoBehaviour {
 
 		float percentage = value*100/ 800;
 		
-		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.width* percentage / 100);
+		return (int)(Screen.width* percentage / 100);
 
 	}
 

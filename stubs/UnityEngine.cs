@@ -369,9 +369,3 @@ namespace UnityEngine.UI {
 		public Image image { get { return GetComponent<Image>(); } }
 	}
 }
-
-namespace UnityScript.Lang {
-	public static class UnityBuiltins {
-		public static int parseInt (float value){ return (int)value; }
-	}
-}
