@@ -35,8 +35,6 @@ public class dianasor_script : MonoBehaviour {
 		if(dead){
 			print ("IN DEad"+dead);
 			transform.LookAt(Target);
-			// movingpos is computed but not used.
-			Vector3 movingpos=new Vector3(Target.position.x,Target.position.y,Target.position.z+15);
 			Invoke("Walk_To_Player",0.2f);
 		}
 

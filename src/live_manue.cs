@@ -279,7 +279,6 @@ public class live_manue : MonoBehaviour {
 		// after writing, it still holds this item's level.
 		PlayerPrefs.SetInt("levelTOload",level);
 		
-		var Hlevel = PlayerPrefs.GetInt("level" + level);
 		var unlock = false;
 		// A missing key reads as 0, so any level without a stored lock flag is locked.
 		if(PlayerPrefs.GetInt("LockedLevel" + level) == 0)
@@ -288,8 +287,6 @@ public class live_manue : MonoBehaviour {
 			unlock = true;
 
 			var myrect = new Rect(x, y, w, h);
-			var width = myrect.width;
-			var height=myrect.height;
 			
 			if(GUI.Button(myrect,"", lvltextur)){
 				print("hello");
